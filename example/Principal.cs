@@ -5,7 +5,7 @@ using UnityEngine.UI;
 // The scene "Principal", built in code as the engine's scene file would hold it.
 public static class Principal
 {
-    // Lists the scene in the build settings, loads it and runs its first frame.
+    // Lists the scene in the build settings, loads it, runs a frame.
     public static void Load()
     {
         SceneManager.scenes["Principal"] = Build;

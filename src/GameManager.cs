@@ -38,8 +38,7 @@ public class GameManager : MonoBehaviour
         bonusAudio.Play();
         onBonus = 3;
         b.SetActive(true);
-        // Each pickup starts its own ten-second timer, and each timer sets the multiplier back to
-        // 1 when it ends.
+        StopAllCoroutines();
         StartCoroutine(BonusTime());
     }
 

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs, run through the example; one class, as the engine is shared.
+// One class, as the engine is shared.
 public class JobsTests
 {
     readonly System.IO.StringWriter output = new();
@@ -86,6 +86,9 @@ public class JobsTests
         Run("NextLevel OnTriggerEnter2D Boia", "wait 9.8");
         Assert.Equal(1, Count("sound: bonusAudio"));
         Assert.Equal(3, Stat.score);
+        Manager.star.SetActive(true);
+        Run("Star OnTriggerEnter2D Boia", "wait 9.8");
+        Assert.True(Manager.b.activeSelf);
         Run("wait 0.2");
         Assert.False(Manager.b.activeSelf);
         Assert.Equal(1, Manager.onBonus);

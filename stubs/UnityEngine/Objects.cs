@@ -107,6 +107,7 @@ public class MonoBehaviour : Component
     internal bool started;
 
     public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
+    public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
 
     // Start, Update and messages are found by name.
     internal void Call(string method, object value = null)
@@ -127,7 +128,7 @@ public static class Engine
 {
     internal static readonly List<Transform> roots = new();
     internal static readonly List<Object> doomed = new();
-    static readonly List<(MonoBehaviour owner, IEnumerator steps, float wait)> routines = new();
+    internal static readonly List<(MonoBehaviour owner, IEnumerator steps, float wait)> routines = new();
 
     internal static IEnumerable<GameObject> Tree(Transform t) => t.children.SelectMany(Tree).Prepend(t.gameObject);
 

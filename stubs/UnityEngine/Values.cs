@@ -84,6 +84,6 @@ public class Collider2D : Component { }
 
 public class AudioSource : Component
 {
-    // The speaker: a sound that plays writes its object's name.
+    // A sound that plays writes its object's name.
     public void Play() => Console.WriteLine("sound: " + name);
 }
