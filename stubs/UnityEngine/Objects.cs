@@ -9,9 +9,9 @@ public class Object
     internal bool destroyed;
     public virtual string name { get; set; }
 
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+    public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
-        var copy = Engine.Copy((GameObject)original);
+        var copy = Engine.Copy(original);
         copy.name += "(Clone)";
         copy.transform.position = position;
         return copy;
