@@ -8,7 +8,7 @@ public class Bonus : MonoBehaviour
         {
             GameManager.instance.OnBonus();
             // Hidden after one pickup so the same contact cannot award the bonus twice.
-            transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         }
     }
 

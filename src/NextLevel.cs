@@ -18,7 +18,7 @@ public class NextLevel : MonoBehaviour
             PlayerStat.instance.invencible = true;
             GameManager.instance.LevelUp();
             // Destroys the whole pattern, so its trigger fires once.
-            Destroy(transform.parent.transform.gameObject);
+            Destroy(transform.parent.gameObject);
         }
     }
 }
