@@ -9,14 +9,14 @@ public class StoneController : MonoBehaviour
 {
     Rigidbody2D rb;
     public GameObject boia;
-    Rigidbody2D rb2;
+    Rigidbody2D boiaRb;
     bool touch;
 
     // Start is called before the first frame update
     void Start()
     {
         rb = GetComponent<Rigidbody2D>();
-        rb2 = boia.GetComponent<Rigidbody2D>();
+        boiaRb = boia.GetComponent<Rigidbody2D>();
     }
 
     // Update is called once per frame
@@ -28,7 +28,7 @@ public class StoneController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.P))
         {
             Debug.Log("P");
-            rb2.velocity = new Vector2(0, 20);
+            boiaRb.velocity = new Vector2(0, 20);
         }
     }
 
